@@ -1,0 +1,30 @@
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common {
+  /// <summary>
+  /// Interstitial client. IsLoaded lets a caller test readiness before ShowInterstitial, and the
+  /// five events report its lifecycle.
+  /// </summary>
+  public interface IInterstitialClient {
+    event EventHandler<EventArgs> OnAdLoaded;
+
+    event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+    event EventHandler<EventArgs> OnAdOpening;
+
+    event EventHandler<EventArgs> OnAdClosed;
+
+    event EventHandler<EventArgs> OnAdLeavingApplication;
+
+    void CreateInterstitialAd(string adUnitId);
+
+    void LoadAd(AdRequest request);
+
+    bool IsLoaded();
+
+    void ShowInterstitial();
+
+    void DestroyInterstitial();
+  }
+}
