@@ -20,15 +20,12 @@ namespace GoogleMobileAds.Common
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 #pragma warning restore 67
 
-        public string kind, adUnitId, place;
-        public AdSize size;
-        public bool loaded, shown, destroyed;
+        public string kind, place;
+        public bool loaded, shown;
 
         void Create(string kind, string adUnitId, AdSize size, string place)
         {
             this.kind = kind;
-            this.adUnitId = adUnitId;
-            this.size = size;
             this.place = place;
             Log("made for unit '" + adUnitId + "'" + (size == null ? "" : ", " + size));
         }
@@ -76,7 +73,6 @@ namespace GoogleMobileAds.Common
 
         void Destroy()
         {
-            destroyed = true;
             shown = false;
             Log("destroyed");
         }

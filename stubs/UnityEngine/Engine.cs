@@ -11,7 +11,7 @@ namespace UnityEngine
         public static float timeScale = 1;
 
         /// <summary>Game time in seconds: real time scaled by timeScale.</summary>
-        public static double time;
+        internal static double time;
 
         /// <summary>Moves the game on by that many real seconds, a frame per tenth of a second, at least one frame.</summary>
         public static void Advance(float seconds)
