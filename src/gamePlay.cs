@@ -70,14 +70,14 @@ public class gamePlay : MonoBehaviour
 
     public void levelManager()
     {
-        int temp = PlayerPrefs.GetInt("levelNum",1);
-        print(temp);
-        if (temp < 20)
+        int levelNum = PlayerPrefs.GetInt("levelNum",1);
+        print(levelNum);
+        if (levelNum < 20)
         {
-            if (PlayerPrefs.GetInt("level") + 1 == temp)
+            if (PlayerPrefs.GetInt("level") + 1 == levelNum)
             {
-                temp = temp + 1;
-                PlayerPrefs.SetInt("levelNum", temp);
+                levelNum = levelNum + 1;
+                PlayerPrefs.SetInt("levelNum", levelNum);
             }
         }
     }

@@ -17,7 +17,7 @@ public class mainMenu : MonoBehaviour
     public Text price;
     public static bool isNext = false;
     public Button[] Levels;
-    int temp;
+    int levelNum;
 
     int respawnTime;
     public Text waitTimeText;
@@ -28,12 +28,12 @@ public class mainMenu : MonoBehaviour
     {
         AdsManager.Instance.nativeaddLarge();
         loadValues();
-        temp = PlayerPrefs.GetInt("levelNum", 1);
-        print(temp);
+        levelNum = PlayerPrefs.GetInt("levelNum", 1);
+        print(levelNum);
         loadingPannel();
-        for (int i = 0; i <= temp; i++)
+        for (int i = 0; i <= levelNum; i++)
         {
-            if (temp > i)
+            if (levelNum > i)
             {
                 Levels[i].interactable = true;
             }
@@ -99,8 +99,8 @@ public class mainMenu : MonoBehaviour
 
     void calculatePlayerCash()
     {
-        float temp = PlayerPrefs.GetFloat("playerCash",50000);
-        playerCash.text = temp.ToString()+" $";
+        float cash = PlayerPrefs.GetFloat("playerCash",50000);
+        playerCash.text = cash.ToString()+" $";
     }
 
 
@@ -121,7 +121,7 @@ public class mainMenu : MonoBehaviour
 
     public void selectLevel(int id)
     {
-        if (id < temp)
+        if (id < levelNum)
         {
             PlayerPrefs.SetInt("level", id);
             StartCoroutine("loadScene");
