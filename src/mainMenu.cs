@@ -19,7 +19,7 @@ public class mainMenu : MonoBehaviour
     public Button[] Levels;
     int levelNum;
 
-    int respawnTime;
+    int waitTime;
     public Text waitTimeText;
     public Text videoMessage;
     public Text playerCash;
@@ -342,7 +342,7 @@ public class mainMenu : MonoBehaviour
     {
         rewardedPaenl.SetActive(true);
         levelPanel[4].SetActive(false);
-        respawnTime = 10;
+        waitTime = 10;
         StartCoroutine("startTime");
     }
 
@@ -351,13 +351,13 @@ public class mainMenu : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(1f);
-            respawnTime = respawnTime - 1;
-            waitTimeText.text = respawnTime.ToString();
-            if (respawnTime == 0)
+            waitTime = waitTime - 1;
+            waitTimeText.text = waitTime.ToString();
+            if (waitTime == 0)
             {
                 StopCoroutine("startTime");
                 rewardedPaenl.SetActive(false);
-                respawnTime = 10;
+                waitTime = 10;
             }
         }
     }
