@@ -30,7 +30,7 @@ public class mainMenu : MonoBehaviour
         loadValues();
         levelNum = PlayerPrefs.GetInt("levelNum", 1);
         print(levelNum);
-        loadingPannel();
+        openStartPanel();
         for (int i = 0; i <= levelNum; i++)
         {
             if (levelNum > i)
@@ -104,7 +104,7 @@ public class mainMenu : MonoBehaviour
     }
 
 
-    void loadingPannel()
+    void openStartPanel()
     {
         if (isNext ==true)
         {
